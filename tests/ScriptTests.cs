@@ -58,6 +58,8 @@ public class ScriptTests
         var before = (int)count.GetValue(spawner);
         Host.Send(Clones()[0], "OnMouseDown");
         Assert.Equal(before - 1, count.GetValue(spawner));
+        for (var i = 0; i < 20; i++) Host.Frame(spawner.spawnInterval);
+        Assert.Equal(spawner.numberOfObjects, Clones().Length);
     }
 
     [Fact]

@@ -8,7 +8,7 @@ public class RedSpawn : MonoBehaviour
     public Vector2 areaSize = new Vector2(40f, 5f); // Rozmiar obszaru spawnu (szerokość, wysokość)
     public int numberOfObjects = 10; // Liczba obiektów do wygenerowania
     public float spawnInterval = 0.5f; // Czas między wygenerowaniami obiektów
-    private int spawnedCount=10; // Licznik wygenerowanych obiektów
+    private int spawnedCount=0; // Licznik wygenerowanych obiektów
     
     void Start()
     {
@@ -26,8 +26,8 @@ public class RedSpawn : MonoBehaviour
     {
         while (true)
         {
-            // Zakończ, jeśli wszystkie obiekty zostały zniszczone
-            if (spawnedCount == 0)
+            // Zakończ, jeśli jest już tyle obiektów, ile trzeba wygenerować
+            if (spawnedCount >= numberOfObjects)
             {
                 yield break;
             }
