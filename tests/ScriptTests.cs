@@ -29,7 +29,7 @@ public class ScriptTests
             Assert.Equal(1, dx * dx + dy * dy, 3);
             Assert.Equal(3, at.z);
         }
-        Assert.InRange(bubble.transform.localScale.x, (float)settings.minSize, (float)settings.maxSize);
+        Assert.InRange(bubble.transform.localScale.x, settings.minSize, settings.maxSize);
         Host.Send(bubble, "OnMouseDown");
         Assert.DoesNotContain(bubble, Host.scene);
     }
